@@ -1,0 +1,9 @@
+namespace Ace.Timings
+{
+    /// <summary>
+    /// Empty marker type with no members.
+    /// </summary>
+    public class Preserve
+    {
+    }
+}
