@@ -5,6 +5,8 @@ namespace App.Bootstrap
 {
     internal partial class PlatformTimeout : TimerBase
     {
+        private readonly IPlatformTimerProvider _platformTimerProvider;
+
         /// <summary>
         /// Fires the callback once after the duration.
         /// </summary>

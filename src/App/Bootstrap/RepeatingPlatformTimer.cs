@@ -5,6 +5,8 @@ namespace App.Bootstrap
 {
     internal partial class RepeatingPlatformTimer : TimerBase, IRepeatingTimer
     {
+        private readonly IPlatformTimerProvider _platformTimerProvider;
+
         /// <summary>
         /// Fires the callback each interval until it is stopped.
         /// </summary>
