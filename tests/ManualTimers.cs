@@ -17,6 +17,8 @@ namespace Ace.Timings.Tests
 
         public int Running => _timeouts.Count + _intervals.Count;
 
+        public int LastTimeout { get; private set; }
+
         public int SetInterval(Action callback, int milliseconds)
         {
             _intervals[++_lastHandle] = callback;
@@ -31,6 +33,7 @@ namespace Ace.Timings.Tests
 
         public int SetTimeout(Action callback, int milliseconds)
         {
+            LastTimeout = milliseconds;
             _timeouts[++_lastHandle] = callback;
             return _lastHandle;
         }
