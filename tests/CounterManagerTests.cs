@@ -27,14 +27,16 @@ namespace Ace.Timings.Tests
             Assert.Equal(new[] { "done", "tick" }, _calls);
         }
 
-        [Fact]
-        public void CounterForPeriodRunsOnlyTheRemainingTime()
+        [Theory]
+        [InlineData(-1000)]
+        [InlineData(0)]
+        public void CounterForPeriodRunsOnlyTheRemainingTime(int startOffset)
         {
             var now = TimingUtils.GetTimestamp();
-            _counters.StartCounterForPeriod("c", now - 1000, now + 1000, 10);
+            _counters.StartCounterForPeriod("c", now + startOffset, now + 1000, 10);
 
             Assert.InRange(_host.Timers.LastTimeout, 900, 1000);
-            Assert.Equal(now - 1000, _counters.GetStartTime("c"));
+            Assert.Equal(now + startOffset, _counters.GetStartTime("c"));
         }
 
         [Theory]

@@ -66,7 +66,7 @@ namespace Ace.Timings.Counters
 
             // A period that is empty, negative, not yet begun or already over completes at once
             // instead of starting.
-            var isTimerInvalid = elapsedTime <= 0
+            var isTimerInvalid = elapsedTime < 0
                                  || totalTimePeriod <= 0
                                  || totalTimePeriod <= elapsedTime;
 
