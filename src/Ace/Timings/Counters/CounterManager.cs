@@ -105,8 +105,7 @@ namespace Ace.Timings.Counters
                 return;
             }
 
-            var timerModel = _counters[timerId];
-            StopTimers(timerModel);
+            StopTimers(_counters[timerId]);
         }
 
         /// <summary>
@@ -119,8 +118,7 @@ namespace Ace.Timings.Counters
                 return;
             }
 
-            var timerModel = _counters[timerId];
-            StopTimers(timerModel);
+            StopTimers(_counters[timerId]);
 
             _counters.Remove(timerId);
         }
@@ -137,8 +135,7 @@ namespace Ace.Timings.Counters
                 return null;
             }
 
-            var timerModel = _counters[timerId];
-            return timerModel.StartTime;
+            return _counters[timerId].StartTime;
         }
 
         /// <summary>
@@ -170,8 +167,7 @@ namespace Ace.Timings.Counters
         private CounterModel GetCounter(string timerId)
         {
             // A new counter is not stored here; callers store it.
-            var counter = _counters.ContainsKey(timerId) ? _counters[timerId] : new CounterModel();
-            return counter;
+            return _counters.ContainsKey(timerId) ? _counters[timerId] : new CounterModel();
         }
     }
 }
