@@ -14,9 +14,9 @@ namespace App.Bootstrap
     {
         internal static void RegisterTimingService(this IServiceCollection services)
         {
-            var timingService = typeof(TimingService);
+            var timingServiceType = typeof(TimingService);
             // The concrete type is used both as the service type and as the implementation type.
-            services.AddAliasedWithLifetime(timingService, timingService, StringTable.GetServiceTypeName(), LifetimeScopeEnum.ApplicationSingleton);
+            services.AddAliasedWithLifetime(timingServiceType, timingServiceType, StringTable.GetServiceTypeName(), LifetimeScopeEnum.ApplicationSingleton);
         }
     }
 }

@@ -169,9 +169,7 @@ namespace Ace.Timings.Service
         /// </summary>
         private void ProcessResumedTimers()
         {
-            var suppressedTimerCount = _suppressedTimerIds.Count;
-            
-            for (var index = suppressedTimerCount - 1; index >= 0 ; index--)
+            for (var index = _suppressedTimerIds.Count - 1; index >= 0 ; index--)
             {
                 var timerId = _suppressedTimerIds[index];
                 SendNotification(StringTable.GetRepeatingElapsedNotification(), null, timerId);
